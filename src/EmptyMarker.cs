@@ -1,0 +1,5 @@
+/// <summary>
+/// Declares no members and is not used by any of the scripts here.
+/// </summary>
+internal class EmptyMarker {
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections;
+
+public class SuperRename : MonoBehaviour {
+
+	public string Currentstring;
+	public string WanttochangeString;
+	public int Objnum;
+
+	public bool isstart;
+
+	void OnDrawGizmos(){
+		if (isstart) {
+			StartCoroutine(Rename());
+		}
+	}
+
+	IEnumerator Rename(){
+		for (int i=0; i<Objnum; i++) {
+			string newname = WanttochangeString+i;
+			GameObject GOWaitToRename = GameObject.Find(Currentstring);
+			GOWaitToRename.name = newname;
+
+			yield return newname;
+		}
+		isstart = false;
+	}
+}
