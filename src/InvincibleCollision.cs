@@ -164,9 +164,8 @@ public class InvincibleCollision : MonoBehaviour
         }
         else if (isCollideRight_H)
         {
-            // With t of -8 clamped to 0 the result is 0, so this branch resets the rotation to
-            // zero rather than tilting.
-            transform.rotation = Quaternion.Euler(Vector3.back * Mathf.Lerp(0, 15, -8));
+            // Mirrors the left branch: a fixed 15 degree roll the other way.
+            transform.rotation = Quaternion.Euler(Vector3.back * Mathf.Lerp(0, 15, 8));
             transform.Translate(new Vector3(1, 0, 1) * Time.deltaTime * 15 * CarSpeed);
             
         }

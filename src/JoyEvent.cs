@@ -172,10 +172,8 @@ public class JoyEvent : MonoBehaviour {
 		Destroy (_car);	// 车车
 
 		// Destroy is deferred to the end of the frame, so _car is only null here when no clone was
-		// found. Outside the Dead state that returns early, skipping the HUD clear below.
-		if (!_car) {
-			if(GameState.m_currentState != GameState._currentState.Dead)
-				return;
+		// found. Only the show-car flags belong to the Dead state; the HUD clear below runs either way.
+		if (!_car && GameState.m_currentState == GameState._currentState.Dead) {
 			gameOverData._gameovedata.isShowCar = false;
 			gameOverData._gameovedata.isShowCarStart = false;
 		}

@@ -27,10 +27,11 @@ public class RoadBoth : MonoBehaviour {
 		// All per-frame effect timers run only in GameStart, so pausing the state freezes them.
 		if (GameState.m_currentState == GameState._currentState.GameStart) {
 			NewRoadSet (Isboth);
-			// These are the magnet and shield durations in seconds; the HUD remaining-time getters
+			// These are the magnet, shield and fog durations in seconds; the HUD remaining-time getters
 			// must use the same values.
 			JoyEvent.m_joyevent.GetMagnet(15f,JoyEvent.isadd);
-			JoyEvent.m_joyevent.SheildEvent(10f,JoyEvent.UseSheild);
+			JoyEvent.m_joyevent.SheildEvent(15f,JoyEvent.UseSheild);
+			JoyEvent.m_joyevent.FogLightEvent(10f,JoyEvent.UseFogLight);
 		}
 	}
 

@@ -139,12 +139,12 @@ public class gamePause : MonoBehaviour {
 		case 1:
 			isOnOff = false;
 			label_onOff.text = "close";
-			UIEvent.m_UIevent.isSoundEffect = true;
+			UIEvent.m_UIevent.isSoundEffect = false;
 			break;
 		case 0:
 			isOnOff = true;
 			label_onOff.text = "open";
-			UIEvent.m_UIevent.isSoundEffect = false;
+			UIEvent.m_UIevent.isSoundEffect = true;
 			break;
 		
 		}
