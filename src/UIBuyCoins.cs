@@ -53,6 +53,7 @@ public class UIBuyCoins : MonoBehaviour {
 
 	public void getCoins_10000_SDKCallback()
 	{
+		refreshGoldLabel(10000);
 		closeBuyCoinsUI();
 	}
 
@@ -67,6 +68,7 @@ public class UIBuyCoins : MonoBehaviour {
 	
 	public void getCoins_50000_SDKCallback()
 	{
+		refreshGoldLabel(50000);
 		closeBuyCoinsUI();
 	}
 
@@ -81,6 +83,7 @@ public class UIBuyCoins : MonoBehaviour {
 
 	public void getCoins_100000_SDKCallback()
 	{
+		refreshGoldLabel(100000);
 		closeBuyCoinsUI();
 	}
 
@@ -93,6 +96,7 @@ public class UIBuyCoins : MonoBehaviour {
 	public void cmCoins1000Callback(string result){
 		string[] string_arr = result.Split (new char[]{ '|' });
 		if ("1" == string_arr [1]) {
+			refreshGoldLabel(1000);
 			closeBuyCoinsUI();
 
 		}
@@ -105,6 +109,7 @@ public class UIBuyCoins : MonoBehaviour {
 	public void cmCoins10000Callback(string result){
 		string[] string_arr = result.Split (new char[]{ '|' });
 		if ("1" == string_arr [1]) {
+			refreshGoldLabel(10000);
 			closeBuyCoinsUI();
 		}
 	}
@@ -116,6 +121,7 @@ public class UIBuyCoins : MonoBehaviour {
 	public void cmCoins20000Callback(string result){
 		string[] string_arr = result.Split (new char[]{ '|' });
 		if ("1" == string_arr [1]) {
+			refreshGoldLabel(20000);
 			closeBuyCoinsUI();
 		}
 	}
@@ -127,6 +133,7 @@ public class UIBuyCoins : MonoBehaviour {
 	public void cmCoins60000Callback(string result){
 		string[] string_arr = result.Split (new char[]{ '|' });
 		if ("1" == string_arr [1]) {
+			refreshGoldLabel(60000);
 			closeBuyCoinsUI();
 		}
 	}
@@ -138,6 +145,7 @@ public class UIBuyCoins : MonoBehaviour {
 	public void cmCoins80000Callback(string result){
 		string[] string_arr = result.Split (new char[]{ '|' });
 		if ("1" == string_arr [1]) {
+			refreshGoldLabel(80000);
 			closeBuyCoinsUI();
 		}
 	}
@@ -149,6 +157,7 @@ public class UIBuyCoins : MonoBehaviour {
 	public void cmCoins100000Callback(string result){
 		string[] string_arr = result.Split (new char[]{ '|' });
 		if ("1" == string_arr [1]) {
+			refreshGoldLabel(100000);
 			closeBuyCoinsUI();
 		}
 	}

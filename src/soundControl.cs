@@ -338,8 +338,9 @@ public class soundControl : MonoBehaviour {
 	public void pauseAllSound()
 	{
 		// Each paused source sets its flag so resumeAllSound restarts only what was playing; the
-		// flags are never reset, so a later resume also restarts sources paused in an earlier
-		// pause.
+		// flags are cleared first, so a source paused in an earlier pause is not restarted again.
+		isCarSpeedUpSourcePause = isCarSpeedUpSourcePause1 = isCarWaitSourcePause = isCarDriftSourcePause = isSpeedUPAreaSourcePause = false;
+		isSlowDownAreaSourcePause = isCarHurtSourcePause = isShieldPropsSourcePause = isFoglightPropsSourcePause = isMagnetPropsSourcePause = false;
 		if(carSpeedUpSource&&carSpeedUpSource.isPlaying)
 		{
 			carSpeedUpSource.Pause();
