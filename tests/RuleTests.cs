@@ -253,6 +253,35 @@ public class RuleTests : GameTest
 	}
 
 	// The paying service answers "...|1" when paid and "...|0" when not.
+	// A car level with or just behind the shielded player is rolled 15 degrees away from it, either side.
+	[Theory]
+	[InlineData(1.5f, 345f)]
+	[InlineData(-1.5f, 15f)]
+	public void Shield_KnocksTrafficAside_RolledAwayOnEitherSide(float x, float roll)
+	{
+		PlayerPrefs.SetInt("joynum1", 1);
+		StartRun();
+		Do("click Button_ItemShield");
+		var npc = (GameObject)UnityEngine.Object.Instantiate(produceAICar.m_producedAICar.aiCarPrefabs[0], new Vector3(x, 0, Car.transform.position.z - 1), Quaternion.identity);
+		Frames(2);
+		Near(roll, npc.transform.eulerAngles.z);
+		Assert.Equal(3, Car._CarLife);
+	}
+
+	[Fact]
+	public void RestartFromPause_ClearsARunningMagnet()
+	{
+		StartRun();
+		UnityEngine.Object.Instantiate(JoyEvent.m_joyevent._Magnet, new Vector3(0, 2.4f, Car.transform.position.z + 5), Quaternion.identity);
+		Frames(5);
+		Assert.True(Hud._ProgressMagnet.activeSelf);
+		Do("click Button_Pause");
+		Do("click Button_Restart");
+		Frames(5);
+		Assert.False(Hud._ProgressMagnet.activeSelf);
+		Assert.False(JoyEvent.isadd);
+	}
+
 	[Theory]
 	[InlineData("x|1", true)]
 	[InlineData("x|0", false)]
