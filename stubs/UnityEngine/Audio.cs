@@ -7,7 +7,8 @@ namespace UnityEngine
 {
 	public class AudioClip : Object
 	{
-		public AudioClip(string name, float length) { this.name = name; this.length = length; }
+		AudioClip(string name, float length) { this.name = name; this.length = length; }
+		/// <summary>A silent clip of the given length (the host's placeholder for the game's sound files).</summary>
 		public static AudioClip Create(string name, float length) { return new AudioClip(name, length); }
 		/// <summary>Seconds.</summary>
 		public float length { get; }
