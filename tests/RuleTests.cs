@@ -252,7 +252,6 @@ public class RuleTests : GameTest
 		Assert.All(Info.achievement_IsSucces, v => Assert.Equal(0, v));
 	}
 
-	// The paying service answers "...|1" when paid and "...|0" when not.
 	// A car level with or just behind the shielded player is rolled 15 degrees away from it, either side.
 	[Theory]
 	[InlineData(1.5f, 345f)]
@@ -282,6 +281,7 @@ public class RuleTests : GameTest
 		Assert.False(JoyEvent.isadd);
 	}
 
+	// The paying service answers "...|1" when paid and "...|0" when not.
 	[Theory]
 	[InlineData("x|1", true)]
 	[InlineData("x|0", false)]
