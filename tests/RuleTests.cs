@@ -328,7 +328,7 @@ public class RuleTests : GameTest
 		}
 	}
 
-	// The engine loops and the siren: pause stops what plays and resume restarts only that, each time.
+	// The engine loops: pause stops what plays and resume restarts only that, each time.
 	[Fact]
 	public void Sound_PauseAndResume_RestartOnlyWhatWasPlaying()
 	{
