@@ -44,6 +44,13 @@ public class CarControl : MonoBehaviour {
 			return;
 		}
 
+		// 越过障碍后关掉车道提示
+		produceProps props = produceProps.getInstance();
+		if (props.isObstacle && (props.target == null || props.target.transform.position.z < transform.position.z)) {
+			UIHUD._UIHUD.hideBarAlert();
+			props.isObstacle = false;
+		}
+
 		float topSpeed = _CurMinSpeed + _SpeedDelta;
 		bool press = Input.GetMouseButton(0);
 		// 按下/松开时切换引擎声音

@@ -208,6 +208,10 @@ public class SwitchAchevement : MonoBehaviour {
 
 	public static void achevement(int num , float value = 0){
 		switch (num) {
+		case 24:
+		case 25:
+			achevement(num);
+			break;
 		case 14:
 		case 15:
 		case 16:

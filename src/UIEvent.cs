@@ -30,6 +30,9 @@ public class UIEvent : MonoBehaviour {
 		switch (GameState.m_currentState) {
 		case GameState._currentState.Normal:
 			soundControl.getInstance().playMenuBackgroundSound();
+			// 和暂停界面一样读出保存的声音开关 (0开 1关)
+			gamePause.m_gamepause.changeMusicLabel();
+			soundControl.getInstance().setAllSoundTurnOff(Gameinfo.m_gameinfo.Load_SwitchSound() == 0);
 			SwitchAchevement.LoadAchevementSucess();
 			break;
 		case GameState._currentState.SelectCar:
@@ -39,6 +42,7 @@ public class UIEvent : MonoBehaviour {
 			gamePause.m_gamepause.changeMusicLabel();
 			break;
 		case GameState._currentState.GameStart:
+			soundControl.getInstance().closedMenuBackgroundSound();
 			// A kinematic car means a new run; otherwise it is a resume.
 			if (_TargetCar.GetComponent<Rigidbody>().isKinematic) {
 				newRun();
@@ -53,6 +57,7 @@ public class UIEvent : MonoBehaviour {
 	// 新的一局：回到起点，3条命，倒计时
 	void newRun(){
 		CarControl car = _TargetCar.GetComponent<CarControl>();
+		Gameinfo.m_gameinfo.Savedistance(_TargetCar.position.z);
 		_TargetCar.position = new Vector3(0, _TargetCar.position.y, 0);
 		car._CarLife = 3;
 		car._CarVelocity = car._CurMinSpeed;
@@ -71,6 +76,7 @@ public class UIEvent : MonoBehaviour {
 	void reviveRun(){
 		CarControl car = _TargetCar.GetComponent<CarControl>();
 		car._CarLife = 3;
+		car._CarVelocity = car._CurMinSpeed;
 		car.setIsSuperAcceleration(false);
 		car.setIsSuperDeceleration(false);
 		UIHUD._UIHUD.refreshLifeIcon();

@@ -30,8 +30,16 @@ public class produceAICar : MonoBehaviour {
 		waveCount = 0;
 	}
 
-	// 生成一波障碍车
+	// 生成一波障碍车；倒计时中不生成，倒计时结束时才来第一波
 	public void newCars(){
+		if (UIHUD._UIHUD._TimeCounterNum > 0) {
+			return;
+		}
+		// 上一波留下的区域先删掉，只留这一波的
+		GameObject[] areas = GameObject.FindGameObjectsWithTag("area");
+		for (int i = 0; i < areas.Length; i++) {
+			Destroy(areas[i]);
+		}
 		if (player == null) {
 			player = UIEvent.m_UIevent._TargetCar;
 		}
@@ -65,14 +73,11 @@ public class produceAICar : MonoBehaviour {
 		return lane;
 	}
 
+	// 只删车：撞到障碍后下一波照常来，区域由 newCars 换掉
 	public void destroyAll(){
 		GameObject[] cars = GameObject.FindGameObjectsWithTag("AI");
 		for (int i = 0; i < cars.Length; i++) {
 			Destroy(cars[i]);
-		}
-		GameObject[] areas = GameObject.FindGameObjectsWithTag("area");
-		for (int i = 0; i < areas.Length; i++) {
-			Destroy(areas[i]);
 		}
 	}
 }

@@ -220,6 +220,7 @@ public class JobTests : GameTest
 	public void Props_PlacedAheadByDistance_StripsChangeSpeed_ObstacleCostsLife()
 	{
 		PlayerPrefs.SetInt("joynum1", 3);
+		UnityEngine.Random.InitState(11); // a schedule and draws that place an obstacle first
 		StartRun();
 		Do("hold");
 		Drive(1500, () => Count("obstacleArea") > 0);
@@ -229,8 +230,10 @@ public class JobTests : GameTest
 		Do("steer -1");
 		Drive(300, () => Car._CarLife < 3);
 		Assert.Equal(2, Car._CarLife);
+		Assert.Equal(1, Count("area")); // the waves go on
 		Do("release");
 		Drive(60);
+		Assert.DoesNotContain("Label_BarAlert", Shown); // the obstacle is passed
 		produceProps props = produceProps.getInstance();
 		GameObject strip = (GameObject)Ahead(props.speedUpPrefabs[0], -5, 0.1f, 5);
 		Drive(10);
@@ -252,6 +255,7 @@ public class JobTests : GameTest
 		StartRun();
 		Assert.Equal(1, Count("area"));
 		Assert.NotNull(GameObject.Find("GP_MOTO2_npc7(Clone)"));
+		Assert.True(Playing("siren")); // sound is on
 		int cars = Count("AI");
 		Frames(100); // past the area trigger: the next wave
 		Assert.True(Count("AI") > cars);
@@ -291,12 +295,16 @@ public class JobTests : GameTest
 		Assert.True(Z > z);
 		Assert.True(Playing("carSpeedUp"));
 		Do("click Button_Pause");
+		int reached = (int)Z;
 		Assert.Contains("state: GameStart", Do("click Button_Restart"));
+		Assert.Equal(reached, PlayerPrefs.GetInt("MaxDistance"));
 		Frames(1);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0f, Z);
 		Assert.Equal(0f, RoadBoth.m_roadboth._Road_one.position.z);
-		Assert.Equal(2, Count("AI"));
+		Assert.Equal(0, Count("AI")); // the new traffic comes when the countdown ends: one wave
+		Frames(155);
+		Assert.Equal((2, 1), (Count("AI"), Count("area")));
 		Do("click Button_Pause");
 		Assert.StartsWith("state: Normal\npanels: Panel_MainMenu", Do("click button_MainMenu"));
 		Assert.Equal(1f, Time.timeScale);
@@ -396,6 +404,7 @@ public class JobTests : GameTest
 		snd.setMenuBackgroundSoundTurnOff(true);
 		Assert.True(Playing("menu_background"));
 		StartRun();
+		Assert.False(Playing("menu_background"));
 		Do("hold");
 		Frames(2);
 		Assert.True(Playing("carSpeedUp"));

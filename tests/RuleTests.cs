@@ -171,6 +171,7 @@ public class RuleTests : GameTest
 		StartRun();
 		PlayerPrefs.SetInt("joynum2", kits);
 		Info.SaveMoney(money);
+		Car._CarVelocity = 120;
 		ImpactEvent.m_impactevent.Triggervent(true);
 		Frames(1);
 		Assert.Equal(kits == 0, Do("click button_Repair").Contains("Label_Money: 2500"));
@@ -183,7 +184,7 @@ public class RuleTests : GameTest
 		{
 			Assert.StartsWith("state: GameStart\npanels: Panel_HUD", screen);
 			Assert.Contains("Label_RepairNum: 0", screen);
-			Assert.Equal(3, Car._CarLife);
+			Assert.Equal((3, 60f), (Car._CarLife, Car._CarVelocity));	// the countdown starts from the lowest speed
 		}
 		else
 		{
@@ -192,14 +193,19 @@ public class RuleTests : GameTest
 		}
 	}
 
-	// Sound on is saved as 0, off as 1; a pause reads the saved setting.
+	// Sound on is saved as 0, off as 1; the main menu applies the saved setting, a pause reads it.
 	[Fact]
-	public void Pause_MusicSwitch_SavesSetting_LaterPauseReadsIt()
+	public void Pause_MusicSwitch_SavesSetting_MenuAndLaterPauseReadIt()
 	{
-		StartRun();
-		Info.Save_SwitchSound(1);
-		Assert.Contains("Label_OnOff: close", Do("click Button_Pause"));
+		PlayerPrefs.SetInt("SwitchSound", 1);
+		ToMenu();
+		Assert.False(soundControl.getInstance().allSoundTurnOff);
 		Assert.False(UIEvent.m_UIevent.isSoundEffect);
+		Do("click button_SelectCar");
+		Do("click button_StartGame");
+		Frames(60);
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying); // no countdown
+		Assert.Contains("Label_OnOff: close", Do("click Button_Pause"));
 
 		Assert.Contains("Label_OnOff: open", Do("click Button_MusicOffOn"));
 		Assert.Equal(0, Info.Load_SwitchSound());
@@ -240,11 +246,14 @@ public class RuleTests : GameTest
 		SwitchAchevement.achevement(21, 60000);
 		Assert.Equal((1, 0), (Info.achievement_IsSucces[21], Info.achievement_IsSucces[22]));
 		Assert.Equal(1, PlayerPrefs.GetInt("mission21"));
+		Info.Savedistance(200000);
+		SwitchAchevement.achevement(24, Info.LoadMaxDistance());	// as the game over and pause buttons call it
+		Assert.Equal(1, PlayerPrefs.GetInt("mission24"));
 
 		Info.achievement_IsSucces = new int[40];
 		Info.achievement_title = new string[40];
 		SwitchAchevement.LoadAchevementSucess();
-		Assert.Equal(new[] { 0, 5, 14, 15, 21 }, Enumerable.Range(0, 40).Where(i => Info.achievement_IsSucces[i] == 1));
+		Assert.Equal(new[] { 0, 5, 14, 15, 21, 24 }, Enumerable.Range(0, 40).Where(i => Info.achievement_IsSucces[i] == 1));
 		Assert.Equal(("for safety [3/10]", "I can see it[5/5]"), (Info.achievement_title[3], Info.achievement_title[5]));
 
 		SwitchAchevement.DeleteAchevmentDate();
