@@ -18,7 +18,7 @@ public static class Commands
 			{
 				UIButton b = Array.Find(UnityEngine.Object.FindObjectsOfType<UIButton>(), x => x.gameObject.name == w[1]);
 				if (b == null) return "no active button " + w[1];
-				b.OnClick();
+				b.gameObject.SendMessage("OnClick"); // as NGUI clicks: the message to every script of the button's object
 			}
 			else if (w.Length == 1 && (w[0] == "hold" || w[0] == "release")) Input.SetMouseButton(0, w[0] == "hold");
 			else if (w.Length == 2 && w[0] == "steer" && (w[1] == "-1" || w[1] == "0" || w[1] == "1")) Input.SetAxis("Horizontal", int.Parse(w[1]));

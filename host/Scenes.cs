@@ -75,6 +75,11 @@ public static class Scenes
 		if (caption != null) Label(go.transform, "Label_" + name, caption);
 		return b;
 	}
+	static void Activate(UIButton button, Transform target, bool state)
+	{
+		var a = Add<UIButtonActivate>(button.gameObject);
+		a.target = target.gameObject; a.state = state;
+	}
 	static GameObject Panel(Transform root, string name, bool active)
 	{
 		var p = Make(name, root);
@@ -101,14 +106,15 @@ public static class Scenes
 		Begin();
 		Transform pre = Make("Prefabs", null).transform; // inactive: prefabs never wake
 
-		// Road pieces, named as OBJBuild looks them up, parked at x 5000; each main piece has a BothRoad trigger.
+		// Road pieces, named as OBJBuild looks them up, parked at x 5000; each main piece has a BothRoad trigger at its far
+		// end (990..1000), just before the segment's tunnel.
 		var roads = new List<Transform>();
 		foreach (string town in new[] { "", "1" })
 			for (int i = 0; i < 5; i++)
 				foreach (string kind in new[] { "saidao_0" + i, "saidao_0" + i + "_1", "suidao_0" + i })
 				{
 					GameObject road = Make(town + "GP_MOTO2_" + kind, pre, V(5000, 0, 0));
-					if (kind == "saidao_0" + i) Box(Make("BothRoad", road.transform, default, "BothRoad"), V(0, 1, 50), V(30, 4, 10), true);
+					if (kind == "saidao_0" + i) Box(Make("BothRoad", road.transform, default, "BothRoad"), V(0, 1, 995), V(30, 4, 10), true);
 					roads.Add(road.transform);
 				}
 
@@ -361,6 +367,11 @@ public static class Scenes
 		foreach (string n in new[] { "getCoins_10000", "getCoins_50000", "getCoins_100000", "cmCoins1000", "cmCoins10000", "cmCoins20000", "cmCoins60000", "cmCoins80000", "cmCoins100000" })
 			Button(p7, n, n.Substring(n.IndexOf('C') + 5).TrimStart('_') + " coins", (buy, n));
 		Button(p7, "closeBuyCoinsUI", "Close", (buy, "closeBuyCoinsUI"));
+		// Opened and closed by the scene's own buttons, as NGUI scenes do: Quit on the main menu, No on the dialog, the
+		// coins button beside the gold on the car select panel.
+		Activate(Button(p1, "Button_Quit", "Quit"), p6, true);
+		Activate(Button(p6, "Button_No", "No"), p6, false);
+		Activate(Button(p2, "Button_BuyCoins", "+"), p7, true);
 		Transform p8 = Panel(root, "Panel_BuyAllCars", false).transform;
 		Label(p8, "Label_BuyAllCars", "Unlock every car");
 		Button(p8, "button_PayCar", "Buy", (buy, "button_PayCar"));

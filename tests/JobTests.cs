@@ -92,7 +92,14 @@ public class JobTests : GameTest
 		Frames(1);
 		Assert.True(Count("AI") > 0);
 		Assert.Contains("Label_Tutorial1: Steer left and right to change lanes", Shown);
-		Drive(750);
+		Frames(250);
+		Do("click Button_Pause"); // leaving mid-tutorial stops it; the next run shows it from the start, once
+		Do("click button_MainMenu");
+		Do("click button_SelectCar");
+		Do("click button_StartGame");
+		Drive(600);
+		Assert.Equal(0, PlayerPrefs.GetInt("IsTutorialOver"));
+		Drive(300);
 		Assert.Equal(1, PlayerPrefs.GetInt("IsTutorialOver"));
 		Do("click Button_Pause");
 		Do("click button_MainMenu");
@@ -132,7 +139,8 @@ public class JobTests : GameTest
 		RoadBoth road = RoadBoth.m_roadboth;
 		Assert.Equal(0f, road._Road_one.position.z);
 		Assert.StartsWith("1GP_MOTO2_saidao_0", road._Road_one.name); // a_Range 0: highway
-		Frames(50); // past the BothRoad trigger 50 into the segment
+		Car.transform.position = new Vector3(0, 0, 980);
+		Frames(10); // past the BothRoad trigger at the main piece's end, before its tunnel
 		Assert.Contains("生成赛道", Log.ToString());
 		int n = road._bothTimes - 1;
 		Assert.Equal(2500f * n, road._Road_one.position.z);
@@ -199,7 +207,7 @@ public class JobTests : GameTest
 		PlayerPrefs.SetInt("joynum1", 5);
 		StartRun();
 		Do("hold");
-		Drive(100, () => RoadBoth.m_roadboth._bothTimes > 1);
+		Drive(600, () => RoadBoth.m_roadboth._bothTimes > 1);
 		float placed = Time.time;
 		Drive(2000, () => JoyEvent.UseFogLight);
 		Assert.InRange(Time.time - placed, 25, 40);
@@ -391,6 +399,11 @@ public class JobTests : GameTest
 		Assert.DoesNotContain("Panel_BuyAllCars", Shown);
 		Do("click button_carPackage");
 		Assert.DoesNotContain("Panel_BuyAllCars", Do("click closeBuyAllCarUI"));
+		Assert.Contains("panels: Panel_SelectCar Panel_BuyCoins", Do("click Button_BuyCoins"));
+		Do("click getCoins_10000");
+		Assert.Contains("AndroidSDK: pay(0) requested - answered unpaid", Log.ToString());
+		Assert.Equal(0, PlayerPrefs.GetInt("Money"));
+		Assert.DoesNotContain("Panel_BuyCoins", Do("click closeBuyCoinsUI"));
 	}
 
 	[Fact]
@@ -466,9 +479,8 @@ public class JobTests : GameTest
 	public void QuitDialog_YesCountsDownInRed_ThenReadsYesInWhite()
 	{
 		ToMenu();
-		GameObject dialog = UIEvent.m_UIevent.UI_arr[6];
-		dialog.SetActive(true); // shown over the main menu
-		QuitEnter quit = dialog.GetComponent<QuitEnter>();
+		Assert.Contains("panels: Panel_MainMenu Panel_Quit", Do("click Button_Quit")); // shown over the main menu
+		QuitEnter quit = UIEvent.m_UIevent.UI_arr[6].GetComponent<QuitEnter>();
 		Frames(25);
 		foreach (string n in new[] { "3", "2", "1" })
 		{
@@ -480,6 +492,7 @@ public class JobTests : GameTest
 		Assert.Contains("Label_Yes: Yes", Shown);
 		Assert.Equal(Color.white.ToString(), quit.s_yes.color.ToString());
 		Assert.Equal(new Vector3(100, 100, 0).ToString(), quit.bc_yes.size.ToString());
+		Assert.DoesNotContain("Panel_Quit", Do("click Button_No"));
 	}
 
 	[Fact]

@@ -298,7 +298,8 @@ public class RuleTests : GameTest
 	{
 		ToMenu();
 		Do("click button_shopPackage");
-		UIEvent.m_UIevent.UI_arr[7].SetActive(true);
+		Do("click button_SelectCar");
+		Do("click Button_BuyCoins");
 		UIBuyCoins buy = UIBuyCoins._Instance;
 		buy.cmCoins1000Callback(result);
 		buy.button_PayProps_SDKCallback(result);

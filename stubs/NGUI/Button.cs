@@ -1,4 +1,4 @@
-// Stand-in for the NGUI UI library's buttons (UIButton, EventDelegate); written from what this project's scripts and host call.
+// Stand-in for the NGUI UI library's buttons (UIButton, UIButtonActivate, EventDelegate); written from what this project's scripts and host call.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -31,5 +31,17 @@ public class UIButton : MonoBehaviour
 	public void OnClick()
 	{
 		for (int i = 0; i < onClick.Count; i++) onClick[i].Execute();
+	}
+}
+
+// Sets its target object active or inactive (`state`) when its object is clicked.
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	void OnClick()
+	{
+		if (target != null) target.SetActive(state);
 	}
 }

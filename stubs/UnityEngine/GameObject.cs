@@ -27,12 +27,14 @@ namespace UnityEngine
 		public bool activeInHierarchy { get { return !destroyed && self && (transform.parentT == null || transform.parentT.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
-		/// <summary>Activating wakes (Awake) every behaviour in the tree that becomes active for the first time, before returning.</summary>
+		/// <summary>Activating wakes (Awake) every behaviour in the tree that becomes active for the first time, before returning;
+		/// deactivating stops the coroutines of the behaviours in the tree.</summary>
 		public void SetActive(bool value)
 		{
 			if (self == value) return;
 			self = value;
 			if (value) EngineHost.Wake(this);
+			else EngineHost.StopInactiveCoroutines();
 		}
 		internal void SetActiveSilently(bool value) { self = value; }
 

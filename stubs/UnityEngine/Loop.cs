@@ -187,8 +187,8 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray())
 			{
 				if (c.done) continue;
-				if (c.owner.destroyed) { c.done = true; continue; }
-				if (frame < c.frame || !c.owner.gameObject.activeInHierarchy) continue;
+				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { c.done = true; continue; }
+				if (frame < c.frame) continue;
 				bool ready = c.wait is WaitForSeconds ? Time.now + Eps >= c.due
 					: c.wait is Coroutine n ? n.done
 					: c.wait is AsyncOperation op ? op.isDone
@@ -197,6 +197,11 @@ namespace UnityEngine
 				if (ready) Advance(c);
 			}
 			coroutines.RemoveAll(x => x.done);
+		}
+		// The engine's rule: deactivating an object stops the coroutines of every behaviour that is no longer active.
+		internal static void StopInactiveCoroutines()
+		{
+			foreach (Coroutine c in coroutines) if (!c.owner.destroyed && !c.owner.gameObject.activeInHierarchy) c.done = true;
 		}
 		static string RoutineName(IEnumerator r)
 		{
@@ -271,9 +276,14 @@ namespace UnityEngine
 		internal bool Live { get { return !destroyed && enabled && gameObject.activeInHierarchy; } }
 
 		/// <summary>Runs the routine's first step at once; later steps run after Invokes each frame. It stops when
-		/// this behaviour's object is destroyed and waits while the object is inactive.</summary>
+		/// this behaviour's object is destroyed or deactivated; on an inactive object nothing starts.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
+			if (!gameObject.activeInHierarchy)
+			{
+				Console.Error.WriteLine("StartCoroutine: " + GetType().Name + " can't start a coroutine: " + gameObject.name + " is inactive");
+				return null;
+			}
 			var c = new Coroutine { owner = this, routine = routine };
 			EngineHost.coroutines.Add(c);
 			EngineHost.Advance(c);
