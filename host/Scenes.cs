@@ -107,14 +107,15 @@ public static class Scenes
 		Transform pre = Make("Prefabs", null).transform; // inactive: prefabs never wake
 
 		// Road pieces, named as OBJBuild looks them up, parked at x 5000; each main piece has a BothRoad trigger at its far
-		// end (990..1000), just before the segment's tunnel.
+		// end, where the segment's tunnel begins (1005..1015: the car, 4 long, enters it once its centre is past 1000, so a
+		// prop check up to the tunnel's mouth still sees that tunnel).
 		var roads = new List<Transform>();
 		foreach (string town in new[] { "", "1" })
 			for (int i = 0; i < 5; i++)
 				foreach (string kind in new[] { "saidao_0" + i, "saidao_0" + i + "_1", "suidao_0" + i })
 				{
 					GameObject road = Make(town + "GP_MOTO2_" + kind, pre, V(5000, 0, 0));
-					if (kind == "saidao_0" + i) Box(Make("BothRoad", road.transform, default, "BothRoad"), V(0, 1, 995), V(30, 4, 10), true);
+					if (kind == "saidao_0" + i) Box(Make("BothRoad", road.transform, default, "BothRoad"), V(0, 1, 1010), V(30, 4, 10), true);
 					roads.Add(road.transform);
 				}
 

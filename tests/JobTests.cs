@@ -139,8 +139,10 @@ public class JobTests : GameTest
 		RoadBoth road = RoadBoth.m_roadboth;
 		Assert.Equal(0f, road._Road_one.position.z);
 		Assert.StartsWith("1GP_MOTO2_saidao_0", road._Road_one.name); // a_Range 0: highway
-		Car.transform.position = new Vector3(0, 0, 980);
-		Frames(10); // past the BothRoad trigger at the main piece's end, before its tunnel
+		Car.transform.position = new Vector3(0, 0, 990);
+		Frames(8);
+		Assert.Equal(1, road._bothTimes); // not before the car is at the main piece's end, where the tunnel begins
+		Frames(10);
 		Assert.Contains("生成赛道", Log.ToString());
 		int n = road._bothTimes - 1;
 		Assert.Equal(2500f * n, road._Road_one.position.z);
