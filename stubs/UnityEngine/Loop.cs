@@ -201,7 +201,7 @@ namespace UnityEngine
 		// The engine's rule: deactivating an object stops the coroutines of every behaviour that is no longer active.
 		internal static void StopInactiveCoroutines()
 		{
-			foreach (Coroutine c in coroutines) if (!c.owner.destroyed && !c.owner.gameObject.activeInHierarchy) c.done = true;
+			foreach (Coroutine c in coroutines) if (!c.owner.gameObject.activeInHierarchy) c.done = true;
 		}
 		static string RoutineName(IEnumerator r)
 		{
