@@ -12,7 +12,7 @@ public class SDKGuangGao : MonoBehaviour
         XLoadingCount();
         PlayerPrefs.SetInt("LoadingCount",1);
 
-        if(LoadingCount >=0)
+        if(LoadingCount == 0)
         {
             Global.Instance.GetProps(0);
         }

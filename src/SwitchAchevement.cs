@@ -131,11 +131,11 @@ public class SwitchAchevement : MonoBehaviour {
 			int distance = Gameinfo.m_gameinfo.LoadMaxDistance();
 			if(PlayerPrefs.GetInt("mission24") == 0 && distance >= 100000){
 				PlayerPrefs.SetInt("mission24" , 1);
-			}else if(PlayerPrefs.GetInt("mission25") == 0 && distance > 10000000){
+			}else if(PlayerPrefs.GetInt("mission25") == 0 && distance >= 10000000){
 				PlayerPrefs.SetInt("mission25" , 1);
 			}else{
-				Gameinfo.m_gameinfo.achievement_title[25] = "oh,boy![" + distance.ToString() + "/10000]";
-				PlayerPrefs.SetString("mission25text","oh,boy![" + distance.ToString() + "/10000]");
+				Gameinfo.m_gameinfo.achievement_title[25] = "oh,boy![" + (distance/1000).ToString() + "/10000]";
+				PlayerPrefs.SetString("mission25text","oh,boy![" + (distance/1000).ToString() + "/10000]");
 			}
 			break;
 		case 28:
@@ -277,7 +277,7 @@ public class SwitchAchevement : MonoBehaviour {
 			}
 			float time2 = PlayerPrefs.GetFloat("GameTime");
 			Gameinfo.m_gameinfo.achievement_title[27] = "play!![0" + (time2/60).ToString() + "/120]";
-			PlayerPrefs.SetString("mission27text","play!![0/120]");
+			PlayerPrefs.SetString("mission27text","play!![0" + (time2/60).ToString() + "/120]");
 			break;
 		default:
 			break;

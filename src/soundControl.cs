@@ -56,6 +56,7 @@ public class soundControl : MonoBehaviour {
     bool isShieldPropsSourcePause =false;
     bool isFoglightPropsSourcePause = false;
     bool isMagnetPropsSourcePause = false;
+    bool isPoliceCarSoundPause = false;
 
     /// <summary>
     /// Despite the name, true means background music is on; it gates playMenuBackgroundSound.
@@ -340,7 +341,7 @@ public class soundControl : MonoBehaviour {
 		// Each paused source sets its flag so resumeAllSound restarts only what was playing; the
 		// flags are cleared first, so a source paused in an earlier pause is not restarted again.
 		isCarSpeedUpSourcePause = isCarSpeedUpSourcePause1 = isCarWaitSourcePause = isCarDriftSourcePause = isSpeedUPAreaSourcePause = false;
-		isSlowDownAreaSourcePause = isCarHurtSourcePause = isShieldPropsSourcePause = isFoglightPropsSourcePause = isMagnetPropsSourcePause = false;
+		isSlowDownAreaSourcePause = isCarHurtSourcePause = isShieldPropsSourcePause = isFoglightPropsSourcePause = isMagnetPropsSourcePause = isPoliceCarSoundPause = false;
 		if(carSpeedUpSource&&carSpeedUpSource.isPlaying)
 		{
 			carSpeedUpSource.Pause();
@@ -354,10 +355,12 @@ public class soundControl : MonoBehaviour {
 		if(carWaitSource&&carWaitSource.isPlaying)
 		{
 			carWaitSource.Pause();
-			// The siren is paused only together with carWaitSource, and it is resumed with it as
-			// well.
-			PoliceCarSound.Pause();
 			isCarWaitSourcePause=true;
+		}
+		if(PoliceCarSound&&PoliceCarSound.isPlaying)
+		{
+			PoliceCarSound.Pause();
+			isPoliceCarSoundPause=true;
 		}
 		if(carDriftSource&&carDriftSource.isPlaying)
 		{
@@ -426,6 +429,7 @@ public class soundControl : MonoBehaviour {
 		{
 			slowDownAreaSource.Stop();
 		}
+		myClosePoliceCarSound();
         if (shieldPropsSource && shieldPropsSource.isPlaying)
         {
             shieldPropsSource.Stop();
@@ -459,6 +463,9 @@ public class soundControl : MonoBehaviour {
 			if(isCarWaitSourcePause)
 			{
 				carWaitSource.Play();
+			}
+			if(isPoliceCarSoundPause)
+			{
 				PoliceCarSound.Play();
 			}
 			if(isCarDriftSourcePause)

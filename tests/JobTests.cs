@@ -26,6 +26,8 @@ public class JobTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("LoadingCount"));
 		Frames(2);
 		Assert.NotNull(GameObject.Find("GameManager"));
+		EngineHost.LoadScene(0); // a later launch: no first-launch props
+		Assert.Equal(1, Log.ToString().Split("GetProps(0)").Length - 1);
 	}
 
 	[Fact]

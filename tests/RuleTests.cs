@@ -249,11 +249,17 @@ public class RuleTests : GameTest
 		Info.Savedistance(200000);
 		SwitchAchevement.achevement(24, Info.LoadMaxDistance());	// as the game over and pause buttons call it
 		Assert.Equal(1, PlayerPrefs.GetInt("mission24"));
+		Info.Savedistance(5000000);
+		SwitchAchevement.achevement(24, Info.LoadMaxDistance());
+		Assert.Equal("oh,boy![5000/10000]", Info.achievement_title[25]);	// in km, as the HUD shows the distance
+		Info.Savedistance(10000000);
+		SwitchAchevement.achevement(24, Info.LoadMaxDistance());
+		Assert.Equal(1, PlayerPrefs.GetInt("mission25"));
 
 		Info.achievement_IsSucces = new int[40];
 		Info.achievement_title = new string[40];
 		SwitchAchevement.LoadAchevementSucess();
-		Assert.Equal(new[] { 0, 5, 14, 15, 21, 24 }, Enumerable.Range(0, 40).Where(i => Info.achievement_IsSucces[i] == 1));
+		Assert.Equal(new[] { 0, 5, 14, 15, 21, 24, 25 }, Enumerable.Range(0, 40).Where(i => Info.achievement_IsSucces[i] == 1));
 		Assert.Equal(("for safety [3/10]", "I can see it[5/5]"), (Info.achievement_title[3], Info.achievement_title[5]));
 
 		SwitchAchevement.DeleteAchevmentDate();
@@ -362,5 +368,16 @@ public class RuleTests : GameTest
 		Assert.Equal("00", playing());
 		Do("click Button_Resume");
 		Assert.Equal("01", playing());
+
+		// The police siren pauses and resumes on its own, whatever the engine loops do.
+		AudioSource siren = all.First(a => a.clip == snd.PoliceCarSound1);
+		Assert.False(siren.isPlaying);
+		snd.myOpenPoliceCarSound();
+		Do("hold");
+		Do("1");
+		Do("click Button_Pause");
+		Assert.False(siren.isPlaying);
+		Do("click Button_Resume");
+		Assert.True(siren.isPlaying);
 	}
 }
