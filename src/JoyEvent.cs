@@ -184,10 +184,8 @@ public class JoyEvent : MonoBehaviour {
 
 	// 生成金币
 	void InstGold(int value){
-		// The int overload of Random.Range excludes the max, so only goldsarr[0..3] are used and
-		// the fifth slot is never picked.
-		int index1 = Random.Range (0, 4);
-		int index2 = Random.Range (0, 4);
+		int index1 = Random.Range (0, m_joyevent.goldsarr.Length);
+		int index2 = Random.Range (0, m_joyevent.goldsarr.Length);
 		if (value == 1) {
 			Instantiate (m_joyevent.goldsarr [index1], new Vector3 (0, 0.8f, 1150), Quaternion.identity);
 			Instantiate (m_joyevent.goldsarr [index2], new Vector3 (0, 0.8f, 1350), Quaternion.identity);

@@ -11,6 +11,7 @@ public class SuperRename : MonoBehaviour {
 
 	void OnDrawGizmos(){
 		if (isstart) {
+			isstart = false;
 			StartCoroutine(Rename());
 		}
 	}
@@ -19,6 +20,7 @@ public class SuperRename : MonoBehaviour {
 		for (int i=0; i<Objnum; i++) {
 			string newname = WanttochangeString+i;
 			GameObject GOWaitToRename = GameObject.Find(Currentstring);
+			if (GOWaitToRename == null) break;
 			GOWaitToRename.name = newname;
 
 			yield return newname;

@@ -50,7 +50,7 @@ public class UIAchievement : MonoBehaviour {
 	}
 
 	public void pushAchievementToList(int achID){
-		for (int i = 0; i < _AchievementList.Length-1; i++) {
+		for (int i = 0; i < _AchievementList.Length; i++) {
 			if(_AchievementList[i] == -1){
 				_AchievementList[i] = achID;
 				break;
