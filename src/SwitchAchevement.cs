@@ -135,7 +135,7 @@ public class SwitchAchevement : MonoBehaviour {
 				PlayerPrefs.SetInt("mission25" , 1);
 			}else{
 				Gameinfo.m_gameinfo.achievement_title[25] = "oh,boy![" + (distance/1000).ToString() + "/10000]";
-				PlayerPrefs.SetString("mission25text","oh,boy![" + (distance/1000).ToString() + "/10000]");
+				PlayerPrefs.SetString("mission25text",Gameinfo.m_gameinfo.achievement_title[25]);
 			}
 			break;
 		case 28:
@@ -277,7 +277,7 @@ public class SwitchAchevement : MonoBehaviour {
 			}
 			float time2 = PlayerPrefs.GetFloat("GameTime");
 			Gameinfo.m_gameinfo.achievement_title[27] = "play!![0" + (time2/60).ToString() + "/120]";
-			PlayerPrefs.SetString("mission27text","play!![0" + (time2/60).ToString() + "/120]");
+			PlayerPrefs.SetString("mission27text",Gameinfo.m_gameinfo.achievement_title[27]);
 			break;
 		default:
 			break;
