@@ -6,19 +6,19 @@ using UnityEngine;
 public class ImpactEvent : MonoBehaviour {
 
 	public static ImpactEvent m_impactevent;
-	public static bool isppp = false;		// 撞车动画播放中
+	public static bool isImpacting = false;		// 撞车动画播放中
 
 	void Awake () {
 		m_impactevent = this;
-		isppp = false;
+		isImpacting = false;
 	}
 
 	public void Triggervent(bool heavy){
 		// 只在比赛中，一次一个
-		if (isppp || GameState.m_currentState != GameState._currentState.GameStart) {
+		if (isImpacting || GameState.m_currentState != GameState._currentState.GameStart) {
 			return;
 		}
-		isppp = true;
+		isImpacting = true;
 		CarControl car = UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>();
 		soundControl.getInstance().playCarHurtSound();
 		UIHUD._UIHUD.showRedAlert();
@@ -50,12 +50,12 @@ public class ImpactEvent : MonoBehaviour {
 
 	void Update () {
 		// The body eases back to 0 in a second; the crash is over then.
-		if (isppp) {
+		if (isImpacting) {
 			Transform model = UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel;
 			float z = model.localPosition.z + 0.5f * Time.deltaTime;
 			if (z >= 0) {
 				z = 0;
-				isppp = false;
+				isImpacting = false;
 			}
 			model.localPosition = new Vector3(model.localPosition.x, model.localPosition.y, z);
 		}

@@ -214,10 +214,10 @@ public class UIHUD : MonoBehaviour
 	public void Button_FogLight()
 	{
 		// Fog light needs stock, the finished countdown, the car model not pulled back past -0.2
-		// on z, and ImpactEvent.isppp to be false.
+		// on z, and ImpactEvent.isImpacting to be false.
 		if( Gameinfo.m_gameinfo.Load_joynum(0) >0 && _TimeCounterNum ==-1)
 		{
-			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z > -0.2f && !ImpactEvent.isppp)
+			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z > -0.2f && !ImpactEvent.isImpacting)
 			{
 				UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>().isLight = true;
 				SwitchAchevement.achevement(2);
@@ -236,7 +236,7 @@ public class UIHUD : MonoBehaviour
 		// one is active.
 		if( Gameinfo.m_gameinfo.Load_joynum(1) >0 && JoyEvent.UseSheild == false&& _TimeCounterNum ==-1)
 		{
-			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z > -0.2f && !ImpactEvent.isppp)
+			if(UIEvent.m_UIevent._TargetCar.GetComponent<CarControl>()._CarModel.localPosition.z > -0.2f && !ImpactEvent.isImpacting)
 			{
 				
 				SwitchAchevement.achevement(2);
