@@ -32,7 +32,7 @@ public class UIEvent : MonoBehaviour {
 			soundControl.getInstance().playMenuBackgroundSound();
 			// 和暂停界面一样读出保存的声音开关 (0开 1关)
 			gamePause.m_gamepause.changeMusicLabel();
-			soundControl.getInstance().setAllSoundTurnOff(Gameinfo.m_gameinfo.Load_SwitchSound() == 0);
+			soundControl.getInstance().setAllSoundOn(Gameinfo.m_gameinfo.Load_SwitchSound() == 0);
 			SwitchAchevement.LoadAchevementSucess();
 			break;
 		case GameState._currentState.SelectCar:

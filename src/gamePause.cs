@@ -108,7 +108,7 @@ public class gamePause : MonoBehaviour {
 	{
 		isOnOff = !isOnOff;
 		//切换所有声音
-		soundControl.getInstance().setAllSoundTurnOff(isOnOff);
+		soundControl.getInstance().setAllSoundOn(isOnOff);
 		
 		
 		if(isOnOff == false)//关闭声音

@@ -47,7 +47,7 @@ public class soundControl : MonoBehaviour {
 
 	//是否有声音暂停
 	bool isCarSpeedUpSourcePause = false;
-	bool isCarSpeedUpSourcePause1 = false;
+	bool isRacSpeedUpSourcePause = false;
 	bool isCarWaitSourcePause = false;
 	bool isCarDriftSourcePause = false;
 	bool isSpeedUPAreaSourcePause = false;
@@ -59,13 +59,13 @@ public class soundControl : MonoBehaviour {
     bool isPoliceCarSoundPause = false;
 
     /// <summary>
-    /// Despite the name, true means background music is on; it gates playMenuBackgroundSound.
+    /// True means background music is on; it gates playMenuBackgroundSound.
     /// </summary>
-    public bool backgroundMusicTurnOff = true;//背景音乐开关
+    public bool backgroundMusicOn = true;//背景音乐开关
     /// <summary>
-    /// Despite the name, true means sound is enabled; every gated play method checks it.
+    /// True means sound is enabled; every gated play method checks it.
     /// </summary>
-    public bool allSoundTurnOff = true;//所有音乐开关
+    public bool allSoundOn = true;//所有音乐开关
 
 
 
@@ -135,7 +135,7 @@ public class soundControl : MonoBehaviour {
 	//以下对各种声音的控制
 
 	public void playCrossedCarSound(){
-		if(allSoundTurnOff)
+		if(allSoundOn)
 		{
 			PlayAudioClip(crossedCar,Vector3.zero,0.6f);
 		}
@@ -145,7 +145,7 @@ public class soundControl : MonoBehaviour {
 
 	//opens.
 	public void playSpeedUpArea(){
-		if(allSoundTurnOff)
+		if(allSoundOn)
 		{
 			if(!speedUPAreaSource.isPlaying){
 				speedUPAreaSource.Play();
@@ -164,7 +164,7 @@ public class soundControl : MonoBehaviour {
 
 	//如果人物（汽车）不在次区域，将停止发声
 	public void playSlowDownArea(){
-		if(allSoundTurnOff)
+		if(allSoundOn)
 		{
 			if(!slowDownAreaSource.isPlaying){
 				slowDownAreaSource.Play();
@@ -183,7 +183,7 @@ public class soundControl : MonoBehaviour {
     //保护盾道具声音
     public void playShieldProps()
     {
-        if(allSoundTurnOff)
+        if(allSoundOn)
         {
             // One-shot sources are kept only so pause and stop can reach them; after the clip
             // ends, the object is destroyed and the Unity null check in pauseAllSound skips it.
@@ -195,7 +195,7 @@ public class soundControl : MonoBehaviour {
     //雾灯道具声音
     public void playFogLightProps()
     {
-        if(allSoundTurnOff)
+        if(allSoundOn)
         {
             foglightPropsSource = PlayAudioClip(foglightProps, Vector3.zero,1f);
         }
@@ -205,7 +205,7 @@ public class soundControl : MonoBehaviour {
     //磁铁道具声音
     public void playMagnetProps()
     {
-        if(allSoundTurnOff)
+        if(allSoundOn)
         {
             magnetPropsSource = PlayAudioClip(magnetProps, Vector3.zero, 1f);
         }
@@ -213,7 +213,7 @@ public class soundControl : MonoBehaviour {
     }
 	//播放汽车收到损伤发出的声音
 	public void playCarHurtSound(){
-		if(allSoundTurnOff)
+		if(allSoundOn)
 		{
 			carHurtSource = PlayAudioClip(carHurt,new Vector3(0,0,0) ,1);
 
@@ -222,7 +222,7 @@ public class soundControl : MonoBehaviour {
 	
 	//播放汽车漂移音乐
 	public void playCarDriftSound(){
-		if(allSoundTurnOff)
+		if(allSoundOn)
 		{
 		if(!carDriftSource.isPlaying){
 			carDriftSource.Play();
@@ -234,21 +234,21 @@ public class soundControl : MonoBehaviour {
 
 	//播放得到金币的声音
 	public void playGetCoinSound(){
-		// This is the only effect not gated by allSoundTurnOff, so coin sounds play even with
+		// This is the only effect not gated by allSoundOn, so coin sounds play even with
 		// sound off.
 		PlayAudioClip(getCoin,new Vector3(0,0,0) ,1);
 	}
 	
 	//播放菜单背景音乐
 	public void playMenuBackgroundSound(){
-		if(!menuBackgroundSource.isPlaying&&backgroundMusicTurnOff){
+		if(!menuBackgroundSource.isPlaying&&backgroundMusicOn){
 			menuBackgroundSource.Play();
 		}
 	}
 	
 	//汽车上升或者下降时候发出的声音
 	void playCarWaitSound(){
-		if(!carWaitSource.isPlaying&&allSoundTurnOff)
+		if(!carWaitSource.isPlaying&&allSoundOn)
 		{
 			if(GameState.m_currentState==GameState._currentState.GameStart)
 			{
@@ -297,7 +297,7 @@ public class soundControl : MonoBehaviour {
 	
 	//点击屏幕时发出的声音
 	void playCarSpeedUpSound(){
-		if(!carSpeedUpSource.isPlaying&&allSoundTurnOff)
+		if(!carSpeedUpSource.isPlaying&&allSoundOn)
 		{
 			if(GameState.m_currentState==GameState._currentState.GameStart)
 			{
@@ -317,7 +317,7 @@ public class soundControl : MonoBehaviour {
 
 	//点击屏幕同时进行
 	void playRacSpeedUpSound(){
-		if(!RacSpeedUpSource.isPlaying&&allSoundTurnOff)
+		if(!RacSpeedUpSource.isPlaying&&allSoundOn)
 		{
 			if(GameState.m_currentState==GameState._currentState.GameStart)
 			{
@@ -340,7 +340,7 @@ public class soundControl : MonoBehaviour {
 	{
 		// Each paused source sets its flag so resumeAllSound restarts only what was playing; the
 		// flags are cleared first, so a source paused in an earlier pause is not restarted again.
-		isCarSpeedUpSourcePause = isCarSpeedUpSourcePause1 = isCarWaitSourcePause = isCarDriftSourcePause = isSpeedUPAreaSourcePause = false;
+		isCarSpeedUpSourcePause = isRacSpeedUpSourcePause = isCarWaitSourcePause = isCarDriftSourcePause = isSpeedUPAreaSourcePause = false;
 		isSlowDownAreaSourcePause = isCarHurtSourcePause = isShieldPropsSourcePause = isFoglightPropsSourcePause = isMagnetPropsSourcePause = isPoliceCarSoundPause = false;
 		if(carSpeedUpSource&&carSpeedUpSource.isPlaying)
 		{
@@ -350,7 +350,7 @@ public class soundControl : MonoBehaviour {
 		if(RacSpeedUpSource&&RacSpeedUpSource.isPlaying)
 		{
 			RacSpeedUpSource.Pause();
-			isCarSpeedUpSourcePause1=true;
+			isRacSpeedUpSourcePause=true;
 		}
 		if(carWaitSource&&carWaitSource.isPlaying)
 		{
@@ -447,7 +447,7 @@ public class soundControl : MonoBehaviour {
 	//恢复暂停的声音
 	public void resumeAllSound()
 	{
-		if(allSoundTurnOff)
+		if(allSoundOn)
 		{
 			//不能用.Resume(),不然，瞬间大小变化太大
 			if(isCarSpeedUpSourcePause)
@@ -455,7 +455,7 @@ public class soundControl : MonoBehaviour {
 				carSpeedUpSource.Play();
 			}
 			
-			if(isCarSpeedUpSourcePause1)
+			if(isRacSpeedUpSourcePause)
 			{
 				RacSpeedUpSource.Play();
 			}
@@ -544,9 +544,9 @@ public class soundControl : MonoBehaviour {
 	}
 	
 	//关闭背景音乐
-	public void setMenuBackgroundSoundTurnOff(bool flag)
+	public void setMenuBackgroundSoundOn(bool flag)
 	{
-		backgroundMusicTurnOff=flag;
+		backgroundMusicOn=flag;
 		controlMenubackgroundSound();
 	}
 	//关闭菜单声音
@@ -557,17 +557,17 @@ public class soundControl : MonoBehaviour {
 		}
 	}
 	//关闭所有音乐
-	public void setAllSoundTurnOff(bool flag)
+	public void setAllSoundOn(bool flag)
 	{
 		// Turning sound back on also restarts the idle engine loop, but only during GameStart.
-		allSoundTurnOff=flag;
+		allSoundOn=flag;
 		playCarWaitSound();
 	}
 	//关闭和暂停菜单音效
 	void controlMenubackgroundSound()
 	{
 		// Pause rather than Stop, so switching music back on continues the track.
-		if(backgroundMusicTurnOff)
+		if(backgroundMusicOn)
 		{
 			menuBackgroundSource.Play();
 		}else{
@@ -578,7 +578,7 @@ public class soundControl : MonoBehaviour {
     public void playOneTwoThree(int num)
     {
         
-		if(allSoundTurnOff)
+		if(allSoundOn)
 		{
 			// Numbers 1 to 3 share the clip "one", 4 plays "three", and any other number plays
 			// nothing.

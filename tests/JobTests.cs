@@ -416,9 +416,9 @@ public class JobTests : GameTest
 		ToMenu();
 		soundControl snd = soundControl.getInstance();
 		Assert.True(Playing("menu_background"));
-		snd.setMenuBackgroundSoundTurnOff(false); // public calls no screen reaches
+		snd.setMenuBackgroundSoundOn(false); // public calls no screen reaches
 		Assert.False(Playing("menu_background"));
-		snd.setMenuBackgroundSoundTurnOff(true);
+		snd.setMenuBackgroundSoundOn(true);
 		Assert.True(Playing("menu_background"));
 		StartRun();
 		Assert.False(Playing("menu_background"));

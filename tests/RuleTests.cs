@@ -199,7 +199,7 @@ public class RuleTests : GameTest
 	{
 		PlayerPrefs.SetInt("SwitchSound", 1);
 		ToMenu();
-		Assert.False(soundControl.getInstance().allSoundTurnOff);
+		Assert.False(soundControl.getInstance().allSoundOn);
 		Assert.False(UIEvent.m_UIevent.isSoundEffect);
 		Do("click button_SelectCar");
 		Do("click button_StartGame");
@@ -209,7 +209,7 @@ public class RuleTests : GameTest
 
 		Assert.Contains("Label_OnOff: open", Do("click Button_MusicOffOn"));
 		Assert.Equal(0, Info.Load_SwitchSound());
-		Assert.True(soundControl.getInstance().allSoundTurnOff);
+		Assert.True(soundControl.getInstance().allSoundOn);
 
 		Do("click Button_Resume");
 		Assert.Contains("Label_OnOff: open", Do("click Button_Pause"));
@@ -217,7 +217,7 @@ public class RuleTests : GameTest
 
 		Assert.Contains("Label_OnOff: close", Do("click Button_MusicOffOn"));
 		Assert.Equal(1, Info.Load_SwitchSound());
-		Assert.False(soundControl.getInstance().allSoundTurnOff);
+		Assert.False(soundControl.getInstance().allSoundOn);
 	}
 
 	[Fact]
