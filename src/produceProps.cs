@@ -13,7 +13,7 @@ public class produceProps : MonoBehaviour {
 	private  int[] program3;  
 	private  int[] program4;  
 	private  int[] _program ;
-	private int programCount;
+	private int programIndex;
 	public Transform player;
 	public int roadNumber;
 	private int propsLength;
@@ -49,8 +49,8 @@ public class produceProps : MonoBehaviour {
 	}
 	public void startGame(){
 		// Integer Random.Range excludes the max, so this is 0 to 3, one per schedule.
-		programCount =Random.Range(0, 4);
-		switch (programCount) {
+		programIndex =Random.Range(0, 4);
+		switch (programIndex) {
 		case 0:
 			_program = program1;
 			break;
@@ -97,13 +97,13 @@ public class produceProps : MonoBehaviour {
 	{
 		// Z of the next tunnel: _bothTimes 2 gives 3500.
 		tunnels = (RoadBoth.m_roadboth. _bothTimes- 1) * 2500 + 1000;
-		// param1 picks the kind (0 speed-up, 1 slow-down, 2 obstacle). param2 indexes the prefab
-		// arrays, so those need four entries.
-		int param1 = Random.Range (0, 3);
-		int param2 = Random.Range (0, 4);
-		switch (param1) {
+		// propKind: 0 speed-up, 1 slow-down, 2 obstacle. prefabIndex indexes the prefab arrays, so
+		// those need four entries.
+		int propKind = Random.Range (0, 3);
+		int prefabIndex = Random.Range (0, 4);
+		switch (propKind) {
 		case 0:		
-			switch (param2) {
+			switch (prefabIndex) {
 			case 0:
 				propsLength = 75;
 				break;
@@ -123,11 +123,11 @@ public class produceProps : MonoBehaviour {
 				// Lanes 1 to 3 map to x -5, 0, 5.
 				roadNumber = Random.Range (1, 4);
 				produceAICar.getInstance ().specailLocation = roadNumber;
-				Instantiate (speedUpPrefabs [param2], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.Euler (0, 0, 0));
+				Instantiate (speedUpPrefabs [prefabIndex], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.Euler (0, 0, 0));
 			}
 			break;
 		case 1:
-			switch (param2) {
+			switch (prefabIndex) {
 			case 0:
 				propsLength =70;
 				break;
@@ -144,7 +144,7 @@ public class produceProps : MonoBehaviour {
 			if (tunnels - player.position.z > (436 + propsLength) + 50) {
 				roadNumber = Random.Range (1, 4);
 				produceAICar.getInstance ().specailLocation = roadNumber;
-				Instantiate (slowDownPrefabs [param2], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.Euler (0, 0, 0));
+				Instantiate (slowDownPrefabs [prefabIndex], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.Euler (0, 0, 0));
 			}
 			break;
 		case 2:
@@ -187,17 +187,17 @@ public class produceProps : MonoBehaviour {
 	public void destroyAll()
 	{
 		InitializationData ();
-		GameObject[] ResOfMonster01 = GameObject.FindGameObjectsWithTag("speedUPArea");
-		GameObject[] ResOfMonster02 = GameObject.FindGameObjectsWithTag("slowDownArea");
-		GameObject[] ResOfMonster03 = GameObject.FindGameObjectsWithTag("obstacleArea");
-			for (int i = 0; i < ResOfMonster01.Length; i++) {
-				Destroy (ResOfMonster01 [i]);
+		GameObject[] speedUps = GameObject.FindGameObjectsWithTag("speedUPArea");
+		GameObject[] slowDowns = GameObject.FindGameObjectsWithTag("slowDownArea");
+		GameObject[] obstacles = GameObject.FindGameObjectsWithTag("obstacleArea");
+			for (int i = 0; i < speedUps.Length; i++) {
+				Destroy (speedUps [i]);
 			}
-			for (int i = 0; i < ResOfMonster02.Length; i++) {
-				Destroy (ResOfMonster02 [i]);
+			for (int i = 0; i < slowDowns.Length; i++) {
+				Destroy (slowDowns [i]);
 			}	
-			for (int i = 0; i < ResOfMonster03.Length; i++) {
-				Destroy (ResOfMonster03 [i]);
+			for (int i = 0; i < obstacles.Length; i++) {
+				Destroy (obstacles [i]);
 			}	
 }
 }
