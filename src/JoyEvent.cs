@@ -155,9 +155,9 @@ public class JoyEvent : MonoBehaviour {
 			Destroy(gos[i]);
 		}
 
-		GameObject[] obstacles = GameObject.FindGameObjectsWithTag ("citie");	// 磁铁
-		for (int i = 0; i<obstacles.Length; i ++) {
-			Destroy(obstacles[i]);
+		GameObject[] magnets = GameObject.FindGameObjectsWithTag ("citie");	// 磁铁
+		for (int i = 0; i<magnets.Length; i ++) {
+			Destroy(magnets[i]);
 		}
 
 		GameObject[] shield = GameObject.FindGameObjectsWithTag ("sheild");	// 护盾

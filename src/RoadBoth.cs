@@ -59,7 +59,7 @@ public class RoadBoth : MonoBehaviour {
 	}
 
 	//自定义路型
-	void BothRoadOne1(int m_PreviousCarIndex_main, int m_PreviousCarIndex_assistant, int m_Previous500Index, int times){
+	void BothRoadOne1(int m_PreviousRoadIndex_main, int m_PreviousRoadIndex_assistant, int m_Previous500Index, int times){
 		// 开始道路
 		if (_bothTimes == 0){
 			int index1 = Random.Range(0, 4);
@@ -81,7 +81,7 @@ public class RoadBoth : MonoBehaviour {
 			Isboth = false;
 		}
 		else{
-			int index2 = m_PreviousCarIndex_assistant;
+			int index2 = m_PreviousRoadIndex_assistant;
 			int index1;
 			// The new main slot reuses the last assistant index, and the new assistant is the next
 			// slot, wrapping to 0.
@@ -121,7 +121,7 @@ public class RoadBoth : MonoBehaviour {
 	}
 
 	//自定义路型
-	void BothRoadOne(int m_PreviousCarIndex_main, int m_PreviousCarIndex_assistant, int m_Previous500Index, int times){
+	void BothRoadOne(int m_PreviousRoadIndex_main, int m_PreviousRoadIndex_assistant, int m_Previous500Index, int times){
 		// 开始道路
 		if (_bothTimes == 0){
 			// Start slot is 0..3 because the max is excluded.
@@ -140,7 +140,7 @@ public class RoadBoth : MonoBehaviour {
 			Isboth = false;
 		}
 		else{	// 生成长直道路
-			int index2 = m_PreviousCarIndex_assistant;
+			int index2 = m_PreviousRoadIndex_assistant;
 			int index1;
 			if(index2 >= (OBJBuild.m_roadbuild.roadArr_assistant.Length-1)){index1=0;}else{index1 = index2 + 1;}
 			int _500index = index1;

@@ -34,19 +34,19 @@ public class testGold : MonoBehaviour {
 				{
 					// z trails toward 7 units ahead of the car over about 1 second, while x snaps
 					// in about 0.2 seconds to the car's x, offset by 1 toward the turn side.
-					float npcmovez=Mathf.SmoothDamp(gameObject.transform.position.z,cartransform.position.z+7,ref velocityz , snapTimez);
-					float npcmovex=Mathf.SmoothDamp(gameObject.transform.position.x,cartransform.position.x-1,ref velocityx , snapTimex);
-					gameObject.transform.position = new Vector3(npcmovex,0.7f,npcmovez);}
+					float goldmovez=Mathf.SmoothDamp(gameObject.transform.position.z,cartransform.position.z+7,ref velocityz , snapTimez);
+					float goldmovex=Mathf.SmoothDamp(gameObject.transform.position.x,cartransform.position.x-1,ref velocityx , snapTimex);
+					gameObject.transform.position = new Vector3(goldmovex,0.7f,goldmovez);}
 				else if(cartransform.GetComponent<CarControl>().isRight)
 				{
-					float npcmovez=Mathf.SmoothDamp(gameObject.transform.position.z,cartransform.position.z+7,ref velocityz , snapTimez);
-					float npcmovex=Mathf.SmoothDamp(gameObject.transform.position.x,cartransform.position.x+1,ref velocityx , snapTimex);
-					gameObject.transform.position = new Vector3(npcmovex,0.7f,npcmovez);}
+					float goldmovez=Mathf.SmoothDamp(gameObject.transform.position.z,cartransform.position.z+7,ref velocityz , snapTimez);
+					float goldmovex=Mathf.SmoothDamp(gameObject.transform.position.x,cartransform.position.x+1,ref velocityx , snapTimex);
+					gameObject.transform.position = new Vector3(goldmovex,0.7f,goldmovez);}
 				else
 				{
-					float npcmovez=Mathf.SmoothDamp(gameObject.transform.position.z,cartransform.position.z+7,ref velocityz , snapTimez);
-					float npcmovex=Mathf.SmoothDamp(gameObject.transform.position.x,cartransform.position.x,ref velocityx , snapTimex);
-					gameObject.transform.position = new Vector3(npcmovex,0.7f,npcmovez);}
+					float goldmovez=Mathf.SmoothDamp(gameObject.transform.position.z,cartransform.position.z+7,ref velocityz , snapTimez);
+					float goldmovex=Mathf.SmoothDamp(gameObject.transform.position.x,cartransform.position.x,ref velocityx , snapTimex);
+					gameObject.transform.position = new Vector3(goldmovex,0.7f,goldmovez);}
 				
 				// When the coin gets within 3 units ahead of the car it counts as collected: it is
 				// destroyed and recorded once.
