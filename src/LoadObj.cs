@@ -34,8 +34,8 @@ public class LoadObj : MonoBehaviour {
 		while (i<objs.Length)
 		{
            
-			UIEvent.m_UIevent._LoadingProgress.value=(float)i/num;
-			mytex.color = Color.Lerp(Color.black,Color.white,(float)i/num);
+			UIEvent.m_UIevent._LoadingProgress.value=i/num;
+			mytex.color = Color.Lerp(Color.black,Color.white,i/num);
 			yield return Instantiate(objs[i]);
 			i++;
 		}

@@ -26,7 +26,6 @@ public class RunEvent : MonoBehaviour {
 
 	void Carrun(){
 		rigidbody.useGravity = true;
-		float velocity = Input.GetAxis ("Horizontal");
 		rigidbody.velocity = Vector3.forward * _enginePower;
 	}
 

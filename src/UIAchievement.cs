@@ -29,7 +29,7 @@ public class UIAchievement : MonoBehaviour {
 		}
         if (GameState.m_currentState == GameState._currentState.SelectCar)
         {
-                UIEvent.m_UIevent.refreshGoldLabel(); ;       
+                UIEvent.m_UIevent.refreshGoldLabel();       
 		}
 		_IsShowingAchievement = true;
 		refreshAchievementList();

@@ -153,8 +153,7 @@ public class UIHUD : MonoBehaviour
 	public  void refreshLifeIcon()
 	{
 	
-			int NowLife = _Car._CarLife;
-		switch(NowLife) {
+		switch(_Car._CarLife) {
 			
 		case 0:
 			transform.Find("Sprite_Life/Sprite_Heart1").gameObject.SetActive(false);
@@ -592,8 +591,7 @@ public class UIHUD : MonoBehaviour
 			// The bar shows the magnet time left as a fraction of 15 seconds. Once it reaches zero
 			// the bar hides and the magnet is reset. The bar is checked only while its value is
 			// above zero, so showMagnet must set it to 1 to start tracking.
-			float _Temp = JoyEvent.m_joyevent.GetMagnet_time(15f) / 15f;
-			_ProgressMagnet.GetComponent<UIProgressBar>().value = _Temp;
+			_ProgressMagnet.GetComponent<UIProgressBar>().value = JoyEvent.m_joyevent.GetMagnet_time(15f) / 15f;
 			if(_ProgressMagnet.GetComponent<UIProgressBar>().value <= 0f)
 			{
 				_ProgressMagnet.SetActive(false);
@@ -609,8 +607,7 @@ public class UIHUD : MonoBehaviour
 		{
 			// The shield bar shows the time left as a fraction of 15 seconds and reads empty
 			// whenever no shield is in use.
-			float _Temp = JoyEvent.m_joyevent.Get_ShieldTime(15f) / 15f;
-			_ProgressShield.value = _Temp;
+			_ProgressShield.value = JoyEvent.m_joyevent.Get_ShieldTime(15f) / 15f;
 		}else
 		{
 			_ProgressShield.value = 0f;
@@ -629,7 +626,7 @@ public class UIHUD : MonoBehaviour
 			UIEvent.m_UIevent.UI_change();
 			soundControl.getInstance().pauseAllSound();
 		}
-		MonoBehaviour.print("51");
+		print("51");
 		Global.Instance.GetProps(51);
 	}
 	

@@ -11,7 +11,7 @@ public class goldsMove : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other){
 		if(other.collider.tag == "gold") {
-			other.collider.gameObject.GetComponent<testGold>().isMove = (JoyEvent.isadd == true)? true:false;
+			other.collider.gameObject.GetComponent<testGold>().isMove = JoyEvent.isadd;
 		}
 	}
 }

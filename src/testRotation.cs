@@ -22,9 +22,6 @@ public class testRotation : MonoBehaviour {
 		
 		if (JoyEvent.UseSheild) {
 			print ("_carPositionY");
-			float au =0f;
-			float av =0f;
-			float aw =0f;
 			
 			// Keeps x and z, pins the height to 0 and clears all rotation.
 			transform.position = new Vector3 (transform .position.x,0,transform.position.z);
