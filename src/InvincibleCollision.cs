@@ -173,7 +173,7 @@ public class InvincibleCollision : MonoBehaviour
         if (isCollide)
         {
             transform.Rotate(Vector3.left * 5, Space.Self);
-            transform.Translate(new Vector3(0, 1, 0) * Time.deltaTime * 15 * CarSpeed);
+            transform.Translate(Vector3.up * Time.deltaTime * 15 * CarSpeed);
             
         }
     }

@@ -13,7 +13,7 @@ public class OBJBuild : MonoBehaviour {
     [HideInInspector]
     public Transform[] road500M = new Transform[5];//路径长度变化的随机数
     private bool isRoadsetting;
-    public Vector3 showTime_scale = new Vector3(1.0f,1.0f,1.0f);//客户端上的大小
+    public Vector3 showTime_scale = Vector3.one;//客户端上的大小
     public Vector3 playTime_scale = new Vector3(1.2f, 1.2f, 1.2f);//游戏过程中的大小
     #region 高速公路的主线和辅线
     [HideInInspector]

@@ -33,7 +33,7 @@ public class PoliceCarCollider : MonoBehaviour
         if (NPCCar)
         {
             NPCCar.transform.Rotate(Vector3.left * 2, Space.Self);
-            NPCCar.transform.Translate(new Vector3(0, 1, 0) * Time.deltaTime * 50);
+            NPCCar.transform.Translate(Vector3.up * Time.deltaTime * 50);
             // The first call schedules destruction one second later. Once the car is gone the
             // reference tests false and the fling stops.
             Destroy(NPCCar, 1f);

@@ -123,7 +123,7 @@ public class produceProps : MonoBehaviour {
 				// Lanes 1 to 3 map to x -5, 0, 5.
 				roadNumber = Random.Range (1, 4);
 				produceAICar.getInstance ().specailLocation = roadNumber;
-				Instantiate (speedUpPrefabs [prefabIndex], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.Euler (0, 0, 0));
+				Instantiate (speedUpPrefabs [prefabIndex], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.identity);
 			}
 			break;
 		case 1:
@@ -144,7 +144,7 @@ public class produceProps : MonoBehaviour {
 			if (tunnels - player.position.z > (436 + propsLength) + 50) {
 				roadNumber = Random.Range (1, 4);
 				produceAICar.getInstance ().specailLocation = roadNumber;
-				Instantiate (slowDownPrefabs [prefabIndex], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.Euler (0, 0, 0));
+				Instantiate (slowDownPrefabs [prefabIndex], new Vector3 (roadNumber * 5 - 10, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.identity);
 			}
 			break;
 		case 2:
@@ -157,12 +157,12 @@ public class produceProps : MonoBehaviour {
 					produceAICar.getInstance ().specailLocation = roadNumber;
 					UIHUD._UIHUD.showBarAlert (0);
 					isObstacle = true;
-					target = Instantiate (obstaclePrefabs [0], new Vector3 (-5, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.Euler (0, 0, 0)) as GameObject;	
+					target = Instantiate (obstaclePrefabs [0], new Vector3 (-5, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.identity) as GameObject;	
 				} else {
 					produceAICar.getInstance ().specailLocation = roadNumber + 1;
 					UIHUD._UIHUD.showBarAlert (2);
 						isObstacle = true;
-						target = Instantiate (obstaclePrefabs [1], new Vector3 (5, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.Euler (0, 0, 0)) as GameObject;				
+						target = Instantiate (obstaclePrefabs [1], new Vector3 (5, 0.1f, player.position.z + 80 + 356 + 50), Quaternion.identity) as GameObject;				
 				}
 			}
 			break;

@@ -215,7 +215,7 @@ public class soundControl : MonoBehaviour {
 	public void playCarHurtSound(){
 		if(allSoundOn)
 		{
-			carHurtSource = PlayAudioClip(carHurt,new Vector3(0,0,0) ,1);
+			carHurtSource = PlayAudioClip(carHurt,Vector3.zero ,1);
 
 		}
 	}
@@ -236,7 +236,7 @@ public class soundControl : MonoBehaviour {
 	public void playGetCoinSound(){
 		// This is the only effect not gated by allSoundOn, so coin sounds play even with
 		// sound off.
-		PlayAudioClip(getCoin,new Vector3(0,0,0) ,1);
+		PlayAudioClip(getCoin,Vector3.zero ,1);
 	}
 	
 	//播放菜单背景音乐

@@ -25,9 +25,9 @@ public class testRotation : MonoBehaviour {
 			
 			// Keeps x and z, pins the height to 0 and clears all rotation.
 			transform.position = new Vector3 (transform .position.x,0,transform.position.z);
-			transform.eulerAngles = new Vector3 (0,0,0);
-			transform.rotation = Quaternion.Euler (0,0,0);
-			transform .localRotation =Quaternion.Euler (0,0, 0); 
+			transform.eulerAngles = Vector3.zero;
+			transform.rotation = Quaternion.identity;
+			transform .localRotation =Quaternion.identity; 
 			transform .localEulerAngles = Vector3 . zero;
 			print ("x2"+ transform .rotation .x+";y2="+transform .rotation .y+";y2="+transform .rotation .z);
 			print ("X1="+transform .eulerAngles .x +";" + "y1=" +transform .eulerAngles .y+";"+"Z1="+transform .eulerAngles .z );
