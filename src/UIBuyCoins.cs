@@ -8,7 +8,7 @@ public class UIBuyCoins : MonoBehaviour {
 		_Instance = this;
 	}
 	
-	void FiexdUpdate () {
+	void FixedUpdate () {
 	
 	}
 
