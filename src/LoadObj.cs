@@ -5,12 +5,12 @@ public class LoadObj : MonoBehaviour {
 
     public static LoadObj SharedInstance = null;
     public Transform[] objs;//右侧25个主干道高翼
-    private float num;
+    private float lastIndex;
     public UITexture mytex;//需要资源进度时加入此脚本
 	
 	void Awake()
 	{
-		num = objs.Length-1;
+		lastIndex = objs.Length-1;
         SharedInstance = this;
 	}
 	// Use this for initialization
@@ -25,7 +25,7 @@ public class LoadObj : MonoBehaviour {
 	
 	/// <summary>
 	/// Spawns one piece per frame while the bar fills and the texture fades from black to white.
-	/// Because num is Length-1, the ratio reaches exactly 1 on the last piece.
+	/// Divided by the last index, the ratio reaches exactly 1 on the last piece.
 	/// </summary>
 	IEnumerator resetsence()
 	{
@@ -34,8 +34,8 @@ public class LoadObj : MonoBehaviour {
 		while (i<objs.Length)
 		{
            
-			UIEvent.m_UIevent._LoadingProgress.value=i/num;
-			mytex.color = Color.Lerp(Color.black,Color.white,i/num);
+			UIEvent.m_UIevent._LoadingProgress.value=i/lastIndex;
+			mytex.color = Color.Lerp(Color.black,Color.white,i/lastIndex);
 			yield return Instantiate(objs[i]);
 			i++;
 		}
